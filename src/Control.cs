@@ -66,11 +66,11 @@ public class Control : MonoBehaviour
         Idle.SetActive(false);
         Crouch.SetActive(true);
         Fly.SetActive(false);
-        // The crouch pose lasts 0.55 seconds, then the idle pose returns.
+        // The crouch pose lasts 0.55 seconds, then the idle pose returns, or the fly pose in the air.
         yield return new WaitForSeconds(0.55f);
-        Idle.SetActive(true);
+        Idle.SetActive(isGrounded);
         Crouch.SetActive(false);
-        Fly.SetActive(false);
+        Fly.SetActive(!isGrounded);
         isCrouching = false;
     }
 

@@ -63,8 +63,9 @@ public class Jobs
     [Fact]
     public void SwipesJumpAndCrouchFromTheGroundOnly()
     {
+        Run("down");
         Assert.Contains("player Fly", Run("up"));
-        Run("wait 0.4");
+        Run("wait 0.6");
         Assert.Contains("player Fly", Run("up"));
         Assert.Contains("player Fly", Run("down"));
         Assert.Contains("player Idle y=-1.95", Run("wait 0.8"));
