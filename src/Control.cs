@@ -33,9 +33,8 @@ public class Control : MonoBehaviour
         }
 
         // Pins the player to x = 0 each frame, so collisions can only move it vertically.
-        float y = 0;
         Vector3 pos = transform.position;
-        pos.x = y;
+        pos.x = 0;
         transform.position = pos;
     }
 

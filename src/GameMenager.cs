@@ -24,7 +24,6 @@ public class GameMenager : MonoBehaviour
 
     new public void Update()
     {
-        bool isTrue = true;
         // Labels are rebuilt from PlayerPrefs each frame; an unset key reads as 0.
         BestLose.text =  "Best Score: "+ PlayerPrefs.GetInt("BestScore");
         BestMenu.text = "High Score\n"+PlayerPrefs.GetInt("BestScore");
@@ -36,7 +35,7 @@ public class GameMenager : MonoBehaviour
         }
         else if (isPlay == false) Points_txt.text = "";
         // Once the run has ended, Escape reloads the current scene to restart.
-        if (koniec == isTrue)
+        if (koniec == true)
         {
             lose_window.SetActive(true);
             if(Input.GetKeyDown(KeyCode.Escape)) Application.LoadLevel(Application.loadedLevel);

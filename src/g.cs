@@ -16,9 +16,8 @@ public class g : MonoBehaviour
 
     new public IEnumerator Spawn()
     {
-        bool isTrue = true;
         // Spawning stops when isPlay turns false, but only after the current 1.5-second wait ends.
-        while (GameMenager.isPlay == isTrue)
+        while (GameMenager.isPlay == true)
         {
             yield return new WaitForSeconds(1.5f);
             // The int overload excludes the upper bound, so los is 1 to 4: two heights on each

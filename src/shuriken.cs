@@ -26,11 +26,10 @@ public class shuriken : MonoBehaviour
 
     new public void Update()
     {
-        bool isTrue = true;
         if (kierunek == -1) gameObject.GetComponent<Rigidbody2D>().velocity = Vector2.right * 4;
         else if (kierunek == 1) gameObject.GetComponent<Rigidbody2D>().velocity = -Vector2.right * 4;
         // Clears every remaining shuriken once the run is over.
-        if (GameMenager.koniec == isTrue) Destroy(gameObject);
+        if (GameMenager.koniec == true) Destroy(gameObject);
     }
 
     new public void OnTriggerEnter2D(Collider2D other)
