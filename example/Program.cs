@@ -63,7 +63,7 @@ public static class Program
         var hint = Make("swipe").AddComponent<swipe>();
         (hint.Swipe = Make("label")).AddComponent<Text>().text = "Swipe up to jump, down to crouch";
         hint.Swipe.SetActive(false);
-        var spawner = Make("g").AddComponent<g>();
+        var spawner = Make("ShurikenSpawner").AddComponent<ShurikenSpawner>();
         (spawner.ShurikenL, spawner.ShurikenR) = (Shuriken("ShurikenL", -1), Shuriken("ShurikenR", 1));
         var stars = Make("star").AddComponent<star>();
         (stars.star1, stars.star2, stars.star3) = (Star(), Star(), Star());
@@ -106,7 +106,7 @@ public static class Program
         {
             case "play" when onMenu:
                 menu.GetComponent<Buttons>().Play();
-                GameObject.Find("g").GetComponent<g>().Spawner();
+                GameObject.Find("ShurikenSpawner").GetComponent<ShurikenSpawner>().Spawner();
                 GameObject.Find("swipe").GetComponent<swipe>().show_swipe();
                 break;
             case "exit" when onMenu:

@@ -17,7 +17,7 @@ public class Jobs
     }
 
     static string Run(string command) => Program.Run(command);
-    static int los => GameObject.Find("g").GetComponent<g>().los;
+    static int los => GameObject.Find("ShurikenSpawner").GetComponent<ShurikenSpawner>().los;
 
     // Dodges the shuriken thrown 1.5 s before, and waits for the next.
     static void Dodge()

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 [Serializable]
-public class g : MonoBehaviour
+public class ShurikenSpawner : MonoBehaviour
 {
     public GameObject ShurikenR;
     public GameObject ShurikenL;
