@@ -5,11 +5,11 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class Jobs
+public class GameTests
 {
     readonly StringWriter output = new();
 
-    public Jobs()
+    public GameTests()
     {
         File.Delete("PlayerPrefs.txt");
         Console.SetOut(output);
